@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class bloodScreen : MonoBehaviour {
+
+	public GameObject blodScreen ;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// The overlay shows while any object tagged chunks exists.
+		if(GameObject.FindWithTag("chunks"))
+		{
+			blodScreen.SetActive(true);
+		}
+		else
+		{
+			blodScreen.SetActive(false);
+		}
+	}
+}
