@@ -25,6 +25,7 @@ public class LevelStart : MonoBehaviour {
 		if (Input.GetMouseButtonDown (0)) {
 			if(Physics.Raycast (ray, out hit)){
 				if (hit.collider.gameObject == LSB) {
+					StartCoroutine ("levelStart");
 				}
 			}
 		}

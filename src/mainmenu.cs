@@ -66,6 +66,10 @@ public class mainmenu : MonoBehaviour {
                 }
                 if (hit.collider.name == "exit")
                 {
+                    dialogexit.SetActive(true);
+                    fb.SetActive(false);
+                    play.SetActive(false);
+                    moreapps.SetActive(false);
                 }
                 // yes and no are matched by reference, so they must be the exact assigned objects.
                 if (hit.collider.gameObject == yes)
