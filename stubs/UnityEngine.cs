@@ -69,9 +69,11 @@ namespace UnityEngine
 			Host.Activation(before, Host.ActiveTree(this));
 		}
 
-		public T AddComponent<T>() where T : Component
+		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+
+		public Component AddComponent(Type componentType)
 		{
-			T c = (T)Activator.CreateInstance(typeof(T), true);
+			Component c = (Component)Activator.CreateInstance(componentType, true);
 			c.go = this;
 			components.Add(c);
 			if (live && activeInHierarchy) Host.Wake(c);
