@@ -44,7 +44,6 @@ namespace UnityEngine
 		bool active = true;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -155,7 +154,6 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() where T : class => go.GetComponentInChildren<T>();
 		public T GetComponentInParent<T>() where T : class => go.GetComponentInParent<T>();
 		public void SendMessage(string methodName) => go.SendMessage(methodName);
-		public void SendMessageUpwards(string methodName) => go.SendMessageUpwards(methodName);
 
 		internal virtual Component CopyFor(GameObject owner)
 		{
@@ -262,7 +260,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 	}
 
 	public class BoxCollider : Collider
@@ -363,7 +360,6 @@ namespace UnityEngine
 		public void AddClip(AnimationClip clip, string newName) => states[newName] = new AnimationState { clip = clip };
 		public bool Play(string animation) { playing = animation; return true; }
 		public void CrossFade(string animation) => playing = animation;
-		public void Stop() => playing = null;
 		public void Stop(string name) { if (playing == name) playing = null; }
 		public bool IsPlaying(string name) => playing == name;
 
