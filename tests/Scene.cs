@@ -68,9 +68,9 @@ static class Scene
 		return cam;
 	}
 
-	public static GameObject Fighter(GameObject parent = null, float x = 0, float z = 0)
+	public static GameObject Fighter()
 	{
-		GameObject fighter = Obj("Fighter", parent, x: x, z: z, tag: "Player");
+		GameObject fighter = Obj("Fighter", tag: "Player");
 		fighter.Add<Animation>();
 		fighter.Add<AudioSource>();
 		Obj("aim", fighter).Add<LineRenderer>().gameObject.Add<TargetDefiner>();
