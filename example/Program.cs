@@ -51,9 +51,7 @@ static class Program
 
 	static void Tap(GameObject target, Camera cam)
 	{
-		float unit = 2f * cam.orthographicSize / Screen.height;
-		Vector3 d = target.transform.position - cam.transform.position;
-		Host.Click(Screen.width / 2f + d.x / unit, Screen.height / 2f + d.y / unit);
+		Host.ClickOn(target, cam);
 		Host.Step();
 	}
 

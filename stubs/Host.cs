@@ -89,6 +89,14 @@ public static class Host
 
 	/// <summary>A mouse press at the pixel, for the next frame.</summary>
 	public static void Click(float x, float y) { mouse = new Vector3(x, y, 0); pendingMouse = true; }
+	/// <summary>A mouse press, for the next frame, at the pixel where the camera sees the object.</summary>
+	public static void ClickOn(GameObject target, Camera cam)
+	{
+		float unit = 2f * cam.orthographicSize / Screen.height;
+		Vector3 d = Quaternion.Inverse(cam.transform.rotation) * (target.transform.position - cam.transform.position);
+		Click(Screen.width / 2f + d.x / unit, Screen.height / 2f + d.y / unit);
+	}
+
 	public static void PressKey(KeyCode key) => pendingKeys.Add(key);
 	public static void SetAxis(string axisName, float value) => pendingAxes[axisName] = value;
 

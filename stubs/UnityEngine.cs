@@ -288,7 +288,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
 		public Transform transform => collider?.transform;
 	}
 
@@ -325,7 +324,7 @@ namespace UnityEngine
 					}
 					if (miss || near > far || near < 0f || near > best) continue;
 					best = near;
-					hitInfo = new RaycastHit { collider = box, point = origin + d * near, distance = near };
+					hitInfo = new RaycastHit { collider = box, point = origin + d * near };
 				}
 			}
 			return !(hitInfo.collider is null);

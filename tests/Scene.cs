@@ -42,10 +42,7 @@ static class Scene
 	/// <summary>A tap on the pixel where the main camera sees the object, then one frame.</summary>
 	public static void Tap(GameObject target)
 	{
-		UnityEngine.Camera c = UnityEngine.Camera.main;
-		float unit = 2f * c.orthographicSize / Screen.height;
-		Vector3 d = target.transform.position - c.transform.position;
-		Host.Click(Screen.width / 2f + d.x / unit, Screen.height / 2f + d.y / unit);
+		Host.ClickOn(target, UnityEngine.Camera.main);
 		Host.Step();
 	}
 
