@@ -63,8 +63,9 @@ public class TimeController : MonoBehaviour {
 		target.text= enemyCounter.ToString();
 		playerHealthbar.fillAmount = playerMinHealt;
 		
-		// check makes the failure run once while health stays at or below 0.
-		if (playerMinHealt <= 0f && !check) {
+		// check makes the failure run once while health stays at or below 0; a thousandth counts
+		// as 0, since float error leaves 1 - 5 × 0.2 just above it.
+		if (playerMinHealt <= 0.001f && !check) {
 			check = true ;
 			if(fighter.GetComponent<enemyDetector> ())
 			{
@@ -191,7 +192,7 @@ public class TimeController : MonoBehaviour {
 	{
 		// Firing is ignored once health is gone. It turns back on the aim line and TargetDefiner
 		// that a missile hit disables.
-		if (playerMinHealt > 0f) {
+		if (playerMinHealt > 0.001f) {
 			audio.PlayOneShot (bulletSound);
 
 			fighter.GetComponentInChildren<LineRenderer>().enabled=true;

@@ -115,6 +115,20 @@ public class FightTests
 		l.fighter.SendMessage("btn_Punch");
 		Host.Run(0.5f);
 		Assert.Equal(1f, TimeController.playerMinHealt);
+
+		// Four landed punches leave 0.2; the fifth brings health to 0 and fails the level (J9).
+		l = Scene.MakeLevel();
+		Scene.Fists(l.fighter);
+		Scene.Enemy(l.fighter, 1, 0, 1.2f);
+		Host.Run(10.3f);
+		Assert.Equal(0.2f, TimeController.playerMinHealt, 3);
+		Assert.Equal("Player", l.fighter.tag);
+		Host.Run(0.2f);
+		Assert.Equal("done", l.fighter.tag);
+		Host.Run(2.8f);
+		Assert.False(l.failed.activeSelf);
+		Host.Run(0.2f);
+		Assert.True(l.failed.activeSelf);
 	}
 
 	[Fact]
