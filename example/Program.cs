@@ -1,6 +1,7 @@
-// The start: builds the three scenes of a first play as they would hold their objects, with the
+// The start: builds the scenes of a first play as they would hold their objects, with the
 // real scripts of src/ and the host of stubs/, then plays them as a player would: play, level 1,
-// the start button, and punches until the level is won.
+// the start button, punches until the level is won, then the success dialog's button back to level
+// select and on to level 2.
 using System;
 using System.IO;
 using UnityEngine;
@@ -44,7 +45,23 @@ static class Program
 
 		Say(success.activeSelf ? "the success dialog shows" : "no success dialog");
 		Say("saved LevelOpen = " + PlayerPrefs.GetInt("LevelOpen") + "; errors logged: " + Host.Errors.Count);
-		return success.activeSelf ? 0 : 1;
+		if (!success.activeSelf) return 1;
+
+		Say("success dialog: tap its button");
+		Camera.main.SendMessage("btn_LevelSelect");
+		Host.Run(0.5f);
+		bool open = GameObject.Find("level2").GetComponent<Button>().enabled;
+		Say("level select (scene " + Application.loadedLevel + "): level 2 " + (open ? "open" : "locked") + "; tap it");
+		Tap(GameObject.Find("level2"), Camera.main);
+		GameObject.Find("levels").SendMessage("button1");
+		Host.Run(0.5f);
+
+		Say("level 2 (scene " + Application.loadedLevel + "): tap the start button");
+		Tap(GameObject.Find("LSB"), GameObject.Find("UICamera").GetComponent<Camera>());
+		Host.Run(3.5f);
+		bool running = Camera.main.GetComponent<TimeController>().enabled;
+		Say("clock " + GameObject.Find("time").GetComponent<TextMesh>().text + (running ? ", counting down" : ", stopped"));
+		return open && running ? 0 : 1;
 	}
 
 	static void Say(string line) => Host.Out.WriteLine("> " + line);
@@ -69,7 +86,7 @@ static class Program
 	{
 		if (scene == 0) MainMenu();
 		if (scene == 1) LevelSelect();
-		if (scene == 2) FirstLevel();
+		if (scene == 2 || scene == 3) Level();
 	}
 
 	static void MainMenu()
@@ -107,7 +124,7 @@ static class Program
 		}
 	}
 
-	static void FirstLevel()
+	static void Level()
 	{
 		GameObject ui = Obj("UICamera", 0, 100, -10);
 		ui.AddComponent<Camera>();

@@ -29,7 +29,22 @@ public class GameDialogs : MonoBehaviour {
 		timesUpDialog.SetActive (true);
 	}
 
+	/// <summary>
+	/// Shows or hides the pause panel; false, from the resume button, ends the pause as well.
+	/// </summary>
 	public void Dia_Paused (bool value) {
 		pausedDialog.SetActive (value);
+		if (!value) {
+			TimeController.isGamePaused = false;
+			Time.timeScale = 1;
+		}
+	}
+
+	/// <summary>
+	/// The end dialogs' button: time runs again and level select (scene 1) loads.
+	/// </summary>
+	public void btn_LevelSelect () {
+		Time.timeScale = 1;
+		Application.LoadLevel (1);
 	}
 }

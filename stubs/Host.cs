@@ -111,6 +111,8 @@ public static class Host
 		mouseDown = pendingMouse; pendingMouse = false;
 		keys.Clear(); keys.UnionWith(pendingKeys); pendingKeys.Clear();
 		axes.Clear(); foreach (var a in pendingAxes) axes[a.Key] = a.Value; pendingAxes.Clear();
+		// A load asked for between frames (a UI button's handler) comes before this frame's scripts.
+		if (pendingLevel >= 0) Load();
 		Time.deltaTime = dt * Time.timeScale;
 		time += Time.deltaTime;
 		if (!awake)
@@ -132,15 +134,17 @@ public static class Host
 		mouseDown = false;
 		keys.Clear();
 		axes.Clear();
-		if (pendingLevel >= 0)
-		{
-			foreach (GameObject g in Objects()) DestroyNow(g);
-			doomed.Clear();
-			level = pendingLevel;
-			pendingLevel = -1;
-			awake = false;
-			Builder?.Invoke(level);
-		}
+		if (pendingLevel >= 0) Load();
+	}
+
+	static void Load()
+	{
+		foreach (GameObject g in Objects()) DestroyNow(g);
+		doomed.Clear();
+		level = pendingLevel;
+		pendingLevel = -1;
+		awake = false;
+		Builder?.Invoke(level);
 	}
 
 	static bool Running(MonoBehaviour mb) => !mb.destroyed && mb.gameObject.live && mb.gameObject.activeInHierarchy && mb.enabled;

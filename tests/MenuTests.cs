@@ -25,6 +25,11 @@ public class MenuTests
 	static LevelSelection1 LevelSelect(int scene = 1)
 	{
 		Scene.New(scene);
+		return LevelSelectObjects();
+	}
+
+	static LevelSelection1 LevelSelectObjects()
+	{
 		Scene.Camera(0);
 		GameObject g = Scene.Obj("levels");
 		g.Add<AudioSource>();
@@ -189,14 +194,20 @@ public class MenuTests
 		Assert.Equal(4, Application.loadedLevel);
 	}
 
-	[Fact]
-	public void J7_level_start_turns_the_clock_on_three_seconds_after_the_tap()
+	static LevelStart Starter(Scene.Level l)
 	{
-		Scene.Level l = Scene.MakeLevel(2);
 		LevelStart start = Scene.Obj("levelStart").Add<LevelStart>();
 		start.cam = l.camera.GetComponent<Camera>();
 		start.MD = Scene.Obj("MD").Hidden();
 		start.LSB = Scene.Obj("LSB", y: 100).Box();
+		return start;
+	}
+
+	[Fact]
+	public void J7_level_start_turns_the_clock_on_three_seconds_after_the_tap()
+	{
+		Scene.Level l = Scene.MakeLevel(2);
+		LevelStart start = Starter(l);
 		Host.Step();
 		Assert.True(start.MD.activeSelf);
 		Assert.False(l.clock.enabled);
@@ -231,6 +242,10 @@ public class MenuTests
 		float left = l.clock.timeToCompleteLevel;
 		Host.Run(1f);
 		Assert.Equal(left, l.clock.timeToCompleteLevel);
+		l.dialogs.Dia_Paused(false);
+		Host.Run(1f);
+		Assert.False(l.paused.activeSelf);
+		Assert.Equal(left - 1f, l.clock.timeToCompleteLevel, 3);
 	}
 
 	[Fact]
@@ -277,7 +292,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J10_success_saves_progress_that_level_select_unlocks()
+	public void J10_success_saves_progress_and_its_button_leads_to_the_next_level()
 	{
 		Scene.Level l = Scene.MakeLevel(3);
 		l.dialogs.Dia_Failed();
@@ -294,12 +309,25 @@ public class MenuTests
 		l.dialogs.Dia_Success();
 		Assert.Equal(5, PlayerPrefs.GetInt("LevelOpen"));
 
-		Scene.MakeLevel(2).dialogs.Dia_Success();
-		int saved = PlayerPrefs.GetInt("LevelOpen");
-		LevelSelection1 select = LevelSelect();
-		PlayerPrefs.SetInt("LevelOpen", saved);
+		// A win in the first level, then the dialog's button: level select with the second button
+		// open, which starts the next level.
+		l = Scene.MakeLevel(2);
+		LevelSelection1 select = null;
+		LevelStart start = null;
+		Host.Builder = i => { if (i == 1) select = LevelSelectObjects(); else start = Starter(Scene.LevelObjects()); };
+		Host.Step();
+		TimeController.enemyCounter = 3;
+		Host.Run(3.1f);
+		Assert.True(l.success.activeSelf);
+		l.camera.SendMessage("btn_LevelSelect");
 		Host.Step();
 		Assert.True(Open(select, 1));
 		Assert.False(Open(select, 2));
+		select.SendMessage("button1");
+		Host.Step();
+		Assert.Equal(3, Application.loadedLevel);
+		Scene.Tap(start.LSB);
+		Host.Run(3.1f);
+		Assert.True(GameObject.FindWithTag("MainCamera").GetComponent<TimeController>().enabled);
 	}
 }

@@ -88,6 +88,12 @@ static class Scene
 	public static Level MakeLevel(int index = 0)
 	{
 		New(index);
+		return LevelObjects();
+	}
+
+	/// <summary>The level's objects in the scene now loaded, as a builder fills it.</summary>
+	public static Level LevelObjects()
+	{
 		Level l = new Level { camera = Camera() };
 		l.fighter = Fighter();
 		l.clock = l.camera.Add<TimeController>();
