@@ -25,6 +25,8 @@ public class VehicleCollisionDetecter : MonoBehaviour {
 	/// is not counted twice.
 	/// </summary>
 	private bool isCollided;
+	// Set by the first levelFailed, so a second failure (a walker hit on the last life) adds nothing.
+	private bool isLevelFailed;
 	int tag;
 	public TextMesh levelFailComment;
 	public GameObject carcamera;
@@ -188,10 +190,12 @@ public class VehicleCollisionDetecter : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Waits 0.02 s before tearing down the UI. Find("pause") returns only active objects, so a
-	/// second call throws once pause is hidden.
+	/// Waits 0.02 s before tearing down the UI. It runs once: Find("pause") returns only active
+	/// objects, so a second run would throw once pause is hidden.
 	/// </summary>
 	IEnumerator levelFailed() {
+		if (isLevelFailed) yield break;
+		isLevelFailed = true;
 		yield return new WaitForSeconds(0.02f);
 		GameObject.Find("pause").SetActive(false);
 		carcamera.SetActive(false);

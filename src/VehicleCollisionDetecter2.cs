@@ -20,6 +20,8 @@ public class VehicleCollisionDetecter2 : MonoBehaviour {
 	/// Blocks further life loss after the final hit until a non-ground contact exits.
 	/// </summary>
 	private bool isCollided;
+	// Set by the first levelFailed, so a second failure (a walker hit on the last life) adds nothing.
+	private bool isLevelFailed;
 	int tag;
 	public TextMesh levelFailComment;
 	public GameObject carcamera;
@@ -173,10 +175,12 @@ public class VehicleCollisionDetecter2 : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// GameObject.Find sees only active objects, so running this twice throws once pause has been
-	/// hidden.
+	/// Waits 0.02 s before tearing down the UI. It runs once: Find("pause") returns only active
+	/// objects, so a second run would throw once pause is hidden.
 	/// </summary>
 	IEnumerator levelFailed() {
+		if (isLevelFailed) yield break;
+		isLevelFailed = true;
 		yield return new WaitForSeconds(0.02f);
 		GameObject.Find("pause").SetActive(false);
 		carcamera.SetActive(false);

@@ -19,6 +19,8 @@ public class VehicleCollisionDetecter3 : MonoBehaviour {
 	/// Set on the final hit so later contacts cost nothing until a non-ground exit.
 	/// </summary>
 	private bool isCollided;
+	// Set by the first levelFailed, so a second failure (a walker hit on the last life) adds nothing.
+	private bool isLevelFailed;
 	int tag;
 	public TextMesh levelFailComment;
 	public GameObject carcamera;
@@ -170,10 +172,12 @@ public class VehicleCollisionDetecter3 : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// After pause is hidden, Find("pause") returns null, so a second failure in the same run
-	/// throws here.
+	/// Waits 0.02 s before tearing down the UI. It runs once: Find("pause") returns only active
+	/// objects, so a second run would throw once pause is hidden.
 	/// </summary>
 	IEnumerator levelFailed() {
+		if (isLevelFailed) yield break;
+		isLevelFailed = true;
 		yield return new WaitForSeconds(0.02f);
 		GameObject.Find("pause").SetActive(false);
 		carcamera.SetActive(false);

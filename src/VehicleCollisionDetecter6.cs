@@ -12,6 +12,8 @@ public class VehicleCollisionDetecter6 : MonoBehaviour {
 	public int lifeCount;
 
 	bool isCollided=false;
+	// Set by the first levelFailed, so a second failure (a walker hit on the last life) adds nothing.
+	bool isLevelFailed=false;
 	
 	private int life=150;
 
@@ -201,9 +203,11 @@ public class VehicleCollisionDetecter6 : MonoBehaviour {
 	/// </summary>
 	IEnumerator levelFailed()
 	{
+		if (isLevelFailed) yield break;
+		isLevelFailed = true;
 		yield return new WaitForSeconds(0.02f);
-		// Find only returns active objects, so this throws if "pause" is already hidden, for
-		// example by a second run.
+		// Find only returns active objects, so a second run would throw here: isLevelFailed
+		// ends it above.
 		GameObject.Find("pause").SetActive(false);
 
 		carcamera.SetActive(false);

@@ -107,6 +107,8 @@ public class enemyDetector : MonoBehaviour
 	[HideInInspector]
 	public static int enemyLifeCount;
 	AudioSource audio;
+	// True from the start of an enemyAction until Update stops it, so only one strike runs at a time.
+	bool isEnemyActing;
 
 	/// <summary>
 	/// Update indexes this array from 0 to 14 directly, so it needs at least fifteen entries. Empty
@@ -761,14 +763,17 @@ public class enemyDetector : MonoBehaviour
 						// StopAllCoroutines also stops enemyDeath if it is running for this
 						// component.
 						StopAllCoroutines ();
+						isEnemyActing = false;
 						DetectEnemyNum.anicontroller = true;
 				}
 
 				// Coroutines are started by name so that StopCoroutine with the same string can
 				// cancel them. Renaming a coroutine means updating every string that refers to it.
-				if (enemyCanAct == false && distance < disValue) {
+				if (enemyCanAct == false && distance < disValue && !isEnemyActing) {
+						isEnemyActing = true;
 						StartCoroutine ("enemyAction");
 				} else if (enemyCanAct == true) {
+						isEnemyActing = false;
 						StopCoroutine ("enemyAction");
 				}
 

@@ -5,7 +5,7 @@ using UnityEngine;
 public class fireController : MonoBehaviour
 {
 	/// <summary>
-	/// Static hit count shared by all enemies, so hits on different enemies add to the same tally.
+	/// Static hit count of the enemy in obj, the one last hit; a hit on another enemy starts it again.
 	/// </summary>
 	public static int enemyLifeCount = 0;
 
@@ -63,6 +63,10 @@ public class fireController : MonoBehaviour
 		{
 			MonoBehaviour.print("Enemy is fired......!");
 			this.chunks = (UnityEngine.Object.Instantiate(this.effect, base.transform.position, base.transform.rotation) as GameObject);
+			if (fireController.obj != col.gameObject)
+			{
+				fireController.enemyLifeCount = 0;
+			}
 			fireController.enemyLifeCount++;
 			// First hit recolors the first grandchild; if that check fails the count jumps to 2 so
 			// the same hit falls through to the next stage.

@@ -72,8 +72,8 @@ public class lvl13video : MonoBehaviour
         chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation) as GameObject;
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
         yield return new WaitForSeconds(0.5f);
-        fake1.transform.GetChild(13).gameObject.SetActive(true);
-        fake3.transform.GetChild(13).gameObject.SetActive(true);
+        fake1.transform.GetChild(13).gameObject.SetActive(false);
+        fake3.transform.GetChild(13).gameObject.SetActive(false);
         fake2.transform.GetChild(13).gameObject.SetActive(false);
         fake2.transform.GetChild(14).gameObject.SetActive(false);
         // Child 15 of fake2 is switched on only here, in the same step as death1.

@@ -199,10 +199,9 @@ public class playerControll : MonoBehaviour {
 		if (other.tag == "car7") {
 			carBtn.SetActive (false);
 		}
-			// The restart runs for every trigger left, not only car triggers, while no car has
-			// been picked. OnAgain assumes the collider's object has charterscript2 and four
-			// children with tyrerotate.
-			if(!carstatic){
+			// The restart runs for a car trigger left while no car has been picked. OnAgain needs
+			// the collider's object to have charterscript2 and four children with tyrerotate.
+			if(!carstatic && other.tag.StartsWith("car")){
 		StartCoroutine ("OnAgain", other);
 			}
 	}

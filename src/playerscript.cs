@@ -45,8 +45,6 @@ public class playerscript : MonoBehaviour {
 				lifegreen1.SetActive(false);
 				lifegreen2.SetActive(false);
 				lifegreen3.SetActive(false);
-				// The shared lifered field is overwritten by every kill, so if two enemies fall
-				// within 2 seconds, only the last one's red marker is hidden.
 				StartCoroutine("lifereddisable");
 
 			}
@@ -128,10 +126,12 @@ public class playerscript : MonoBehaviour {
 	}
 	/// <summary>
 	/// Hides the red life marker 2 seconds of scaled time after a kill, letting it show briefly
-	/// before it disappears.
+	/// before it disappears. The marker is kept before the wait, since the next kill overwrites
+	/// lifered.
 	/// </summary>
 	IEnumerator lifereddisable() {
+		GameObject red = lifered;
 		yield return new WaitForSeconds (2f);
-		lifered.SetActive (false);
+		red.SetActive (false);
 	}
 }

@@ -41,8 +41,8 @@ public class videolevel10 : MonoBehaviour
 		chunks2 = (GameObject)UnityEngine.Object.Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation);
 		fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 		yield return new WaitForSeconds(0.5f);
-		fake2.transform.GetChild(14).gameObject.SetActive(false);
-		fake1.transform.GetChild(13).gameObject.SetActive(true);
+		fake2.transform.GetChild(14).gameObject.SetActive(true);
+		fake1.transform.GetChild(13).gameObject.SetActive(false);
 		fake2.GetComponent<Animation>().CrossFade("react1");
 		yield return new WaitForSeconds(1f);
 		fake2.transform.GetChild(14).gameObject.SetActive(false);

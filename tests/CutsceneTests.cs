@@ -90,8 +90,7 @@ public class CutsceneTests
 		Host.Run(3.7f);
 		Assert.True(On(v13.fake2, 15) && Playing(v13.fake2, "death1"));
 		Assert.True(Playing(v13.fake1, "idle2") && Playing(v13.fake3, "idle1"));
-		Assert.True(On(v13.fake1, 13) && On(v13.fake3, 13));
-		Assert.False(On(v13.fake2, 13) || On(v13.fake2, 14));
+		Assert.False(On(v13.fake1, 13) || On(v13.fake3, 13) || On(v13.fake2, 13) || On(v13.fake2, 14));
 		Assert.Equal(new[] { 3, 4, 1 }, new[] { Spawned.Of("shotA"), Spawned.Of("shotB"), Spawned.Of("shotC") });
 
 		Scene.Level l = Scene.MakeLevel(16);

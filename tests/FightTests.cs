@@ -101,7 +101,12 @@ public class FightTests
 		Host.Run(1.05f);
 		Assert.True(enemy.GetComponent<Animation>().IsPlaying("punch2"));
 		Assert.Equal(1f, TimeController.playerMinHealt);
-		Host.Run(0.1f);
+		// One strike plays its punch once, not once a frame.
+		AudioSource sound = l.fighter.GetComponent<AudioSource>();
+		sound.PlayOneShot(null);
+		Host.Step();
+		Assert.Null(sound.lastPlayed);
+		Host.Run(0.08f);
 		Assert.Equal(0.8f, TimeController.playerMinHealt, 3);
 		Host.Run(0.15f);
 		Assert.True(l.fighter.GetComponent<Animation>().IsPlaying("react2"));
@@ -204,6 +209,16 @@ public class FightTests
 		Assert.True(enemy);
 		Host.Run(0.2f);
 		Assert.False(enemy);
+
+		// A hit on one enemy does not count towards the next one's three.
+		GameObject first = Scene.Enemy(l.fighter, 4, 10, 10), second = Scene.Enemy(l.fighter, 5, 12, 10);
+		second.GetComponent<Animation>().AddClip(new AnimationClip { length = 1.5f }, "death1");
+		missile.Touch("OnCollisionEnter", first);
+		missile.Touch("OnCollisionEnter", second);
+		missile.Touch("OnCollisionEnter", second);
+		Assert.Equal("Enemy", second.tag);
+		missile.Touch("OnCollisionEnter", second);
+		Assert.Equal("done", second.tag);
 
 		GameObject wall = Scene.Obj("wall", z: 30).Box();
 		GameObject before = fire.chunks;
@@ -344,6 +359,6 @@ public class FightTests
 		Assert.True(enemies[4].GetComponent<BoxCollider>().enabled);
 		Assert.Equal(4, firearea.counter);
 		Host.Run(2f);
-		Assert.False(enemies[3].transform.GetChild(3).gameObject.activeSelf);
+		for (int i = 0; i < 4; i++) Assert.False(enemies[i].transform.GetChild(3).gameObject.activeSelf);
 	}
 }
