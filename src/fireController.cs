@@ -1,11 +1,10 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
 public class fireController : MonoBehaviour
 {
 	/// <summary>
-	/// Static hit count of the enemy in obj, the one last hit; a hit on another enemy starts it again.
+	/// Static hit count of lastHitEnemy, the enemy last hit; a hit on another enemy starts it again.
 	/// </summary>
 	public static int enemyLifeCount = 0;
 
@@ -31,7 +30,7 @@ public class fireController : MonoBehaviour
 
 	public GameObject effect3;
 
-	public static GameObject obj;
+	public static GameObject lastHitEnemy;
 
 	public Transform bulletPos;
 
@@ -41,19 +40,19 @@ public class fireController : MonoBehaviour
 
 	private void Start()
 	{
-		fireController.isReacting = false;
+		isReacting = false;
 	}
 
 	private void Update()
 	{
 		// Another script sets this flag to request one shot; it is cleared after spawning so only
 		// one missile is fired per request.
-		if (fireController.isBulletFired)
+		if (isBulletFired)
 		{
-			this.chunks2 = (UnityEngine.Object.Instantiate(this.effect2, base.transform.position, base.transform.rotation) as GameObject);
-			base.GetComponent<AudioSource>().PlayOneShot(this.shotSound);
-			this.bullet = (UnityEngine.Object.Instantiate(this.Missile, this.bulletPos.position, this.bulletPos.rotation) as GameObject);
-			fireController.isBulletFired = false;
+			chunks2 = Instantiate(effect2, transform.position, transform.rotation) as GameObject;
+			GetComponent<AudioSource>().PlayOneShot(shotSound);
+			bullet = Instantiate(Missile, bulletPos.position, bulletPos.rotation) as GameObject;
+			isBulletFired = false;
 		}
 	}
 
@@ -61,57 +60,56 @@ public class fireController : MonoBehaviour
 	{
 		if (col.collider.tag == "Enemy")
 		{
-			MonoBehaviour.print("Enemy is fired......!");
-			this.chunks = (UnityEngine.Object.Instantiate(this.effect, base.transform.position, base.transform.rotation) as GameObject);
-			if (fireController.obj != col.gameObject)
+			print("Enemy is fired......!");
+			chunks = Instantiate(effect, transform.position, transform.rotation) as GameObject;
+			if (lastHitEnemy != col.gameObject)
 			{
-				fireController.enemyLifeCount = 0;
+				enemyLifeCount = 0;
 			}
-			fireController.enemyLifeCount++;
+			enemyLifeCount++;
 			// First hit recolors the first grandchild; if that check fails the count jumps to 2 so
 			// the same hit falls through to the next stage.
-			if (fireController.enemyLifeCount == 1)
+			if (enemyLifeCount == 1)
 			{
 				if (col.transform.GetChild(0).transform.GetChild(0).gameObject)
 				{
-					fireController.obj = col.gameObject;
+					lastHitEnemy = col.gameObject;
 					col.gameObject.GetComponent<Animation>().CrossFade("react1");
-					fireController.isReacting = true;
-					col.transform.GetChild(0).transform.GetChild(0).GetComponent<MeshRenderer>().material = this.newMaterial;
+					isReacting = true;
+					col.transform.GetChild(0).transform.GetChild(0).GetComponent<MeshRenderer>().material = newMaterial;
 				}
 				else
 				{
-					fireController.enemyLifeCount = 2;
+					enemyLifeCount = 2;
 				}
 			}
 			// Deliberately not else-if, so a skipped stage cascades within one collision.
-			if (fireController.enemyLifeCount == 2)
+			if (enemyLifeCount == 2)
 			{
 				if (col.transform.GetChild(0).transform.GetChild(1).gameObject)
 				{
-					fireController.obj = col.gameObject;
+					lastHitEnemy = col.gameObject;
 					col.gameObject.GetComponent<Animation>().CrossFade("react1");
-					fireController.isReacting = true;
-					col.transform.GetChild(0).transform.GetChild(1).GetComponent<MeshRenderer>().material = this.newMaterial;
+					isReacting = true;
+					col.transform.GetChild(0).transform.GetChild(1).GetComponent<MeshRenderer>().material = newMaterial;
 				}
 				else
 				{
-					fireController.enemyLifeCount = 3;
+					enemyLifeCount = 3;
 				}
 			}
 			// Third hit resets the shared count to 0 and retags the enemy "done" so later hits no
 			// longer match "Enemy".
-			if (fireController.enemyLifeCount == 3)
+			if (enemyLifeCount == 3)
 			{
-				fireController.enemyLifeCount = 0;
+				enemyLifeCount = 0;
 				col.gameObject.tag = "done";
 				TimeController.enemyCounter++;
 				col.transform.GetChild(0).gameObject.SetActive(false);
 				col.gameObject.GetComponent<charterscript2>().enabled = false;
 				col.gameObject.GetComponent<Animation>().CrossFade("death1");
-				Animation component = col.gameObject.GetComponent<Animation>();
 				// Destroy is delayed by the death clip length so the animation finishes first.
-				UnityEngine.Object.Destroy(col.gameObject, component["death1"].clip.length);
+				Destroy(col.gameObject, col.gameObject.GetComponent<Animation>()["death1"].clip.length);
 			}
 		}
 		else if (col.collider.tag == "walker")
@@ -125,7 +123,7 @@ public class fireController : MonoBehaviour
 		}
 		else
 		{
-			this.chunks = (UnityEngine.Object.Instantiate(this.effect, base.transform.position, base.transform.rotation) as GameObject);
+			chunks = Instantiate(effect, transform.position, transform.rotation) as GameObject;
 		}
 	}
 
@@ -136,9 +134,9 @@ public class fireController : MonoBehaviour
 	private IEnumerator walkAgain()
 	{
 		yield return new WaitForSeconds(0.7f);
-		if (fireController.obj.GetComponent<charterscript2>().enabled)
+		if (lastHitEnemy.GetComponent<charterscript2>().enabled)
 		{
-			fireController.obj.GetComponent<Animation>().CrossFade("walk2");
+			lastHitEnemy.GetComponent<Animation>().CrossFade("walk2");
 		}
 	}
 }

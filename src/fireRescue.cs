@@ -54,19 +54,19 @@ public class fireRescue : MonoBehaviour
 	{
 		if (collision.GetComponent<Collider>().tag == "doorCollider")
 		{
-			base.StartCoroutine("roboGround");
+			StartCoroutine("roboGround");
 		}
 		if (collision.GetComponent<Collider>().tag == "manCollider")
 		{
-			this.character1.SetActive(false);
-			this.character2.SetActive(true);
-			this.finalCube.SetActive(true);
-			this.destination.SetActive(true);
-			this.character3.GetComponent<Animation>().CrossFade("dance");
+			character1.SetActive(false);
+			character2.SetActive(true);
+			finalCube.SetActive(true);
+			destination.SetActive(true);
+			character3.GetComponent<Animation>().CrossFade("dance");
 		}
 		if (collision.GetComponent<Collider>().name == "finalCube")
 		{
-			base.StartCoroutine("Dai_Success");
+			StartCoroutine("Dai_Success");
 		}
 	}
 
@@ -74,24 +74,24 @@ public class fireRescue : MonoBehaviour
 	{
 		// A zero wait still defers the work to the next frame.
 		yield return new WaitForSeconds(0f);
-		this.joystick2.SetActive(false);
-		this.btn_rebootfly.SetActive(true);
-		this.btn_rebootground.SetActive(false);
+		joystick2.SetActive(false);
+		btn_rebootfly.SetActive(true);
+		btn_rebootground.SetActive(false);
 		GameObject.FindWithTag("MainCamera").SendMessageUpwards("SetTar2");
 		// Which robot appears depends on the vehicle chosen in excavatorselectionscript; values
 		// other than 1 or 2 activate neither.
 		if (excavatorselectionscript.bus == 1)
 		{
-			this.robo1.SetActive(true);
-			this.robo1fly.SetActive(false);
+			robo1.SetActive(true);
+			robo1fly.SetActive(false);
 			// Reassigns the fighter's current position unchanged.
-			this.fighter.transform.position = new Vector3(this.fighter.transform.position.x, this.fighter.transform.position.y, this.fighter.transform.position.z);
+			fighter.transform.position = new Vector3(fighter.transform.position.x, fighter.transform.position.y, fighter.transform.position.z);
 		}
 		if (excavatorselectionscript.bus == 2)
 		{
-			this.robo2.SetActive(true);
-			this.robo2fly.SetActive(false);
-			this.fighter.transform.position = new Vector3(this.fighter.transform.position.x, this.fighter.transform.position.y, this.fighter.transform.position.z);
+			robo2.SetActive(true);
+			robo2fly.SetActive(false);
+			fighter.transform.position = new Vector3(fighter.transform.position.x, fighter.transform.position.y, fighter.transform.position.z);
 		}
 	}
 

@@ -45,8 +45,8 @@ public class firearea : MonoBehaviour
 
 	private void Start()
 	{
-		this.check = false;
-		firearea.counter = 0;
+		check = false;
+		counter = 0;
 	}
 
 	private void Update()

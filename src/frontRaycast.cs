@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -38,19 +37,19 @@ public class frontRaycast : MonoBehaviour
 	{
 		// Front probe is only 0.8 units long; anything hit other than digger, ground or Player
 		// counts as a crash.
-		Vector3 vector = base.transform.TransformDirection(Vector3.forward * 0.8f);
-		Debug.DrawRay(base.transform.position + new Vector3(this.frontoffSets.x, this.frontoffSets.y, this.frontoffSets.z), vector, Color.red);
-		if (Physics.Raycast(base.transform.position + new Vector3(this.frontoffSets.x, this.frontoffSets.y, this.frontoffSets.z), vector, out this.hit, 0.8f) && this.hit.collider.tag != "digger" && this.hit.collider.tag != "ground" && this.hit.collider.tag != "Player")
+		Vector3 vector = transform.TransformDirection(Vector3.forward * 0.8f);
+		Debug.DrawRay(transform.position + frontoffSets, vector, Color.red);
+		if (Physics.Raycast(transform.position + frontoffSets, vector, out hit, 0.8f) && hit.collider.tag != "digger" && hit.collider.tag != "ground" && hit.collider.tag != "Player")
 		{
-			this.helijoy.SetActive(false);
-			this.heliblast.SetActive(true);
+			helijoy.SetActive(false);
+			heliblast.SetActive(true);
 			// Looks up the object named exactly "Fighter"; if it is renamed, Find returns null and
 			// this line throws.
 			GameObject.Find("Fighter").GetComponent<RadarSystem>().enabled = false;
 			// The coroutine runs on this object, so it keeps running after the fighter is
 			// destroyed only if this object is not the fighter or its child.
-			base.StartCoroutine("Dai_Fail");
-			this.Dead();
+			StartCoroutine("Dai_Fail");
+			Dead();
 		}
 	}
 
@@ -63,16 +62,16 @@ public class frontRaycast : MonoBehaviour
 
 	private void Dead()
 	{
-		if (this.Effect && this.fighter)
+		if (Effect && fighter)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.Effect, this.fighter.transform.position, this.fighter.transform.rotation) as GameObject;
-			if (this.fighter.GetComponent<Rigidbody>() && gameObject.GetComponent<Rigidbody>())
+			GameObject effect2 = Instantiate(Effect, fighter.transform.position, fighter.transform.rotation) as GameObject;
+			if (fighter.GetComponent<Rigidbody>() && effect2.GetComponent<Rigidbody>())
 			{
-				gameObject.GetComponent<Rigidbody>().velocity = this.fighter.GetComponent<Rigidbody>().velocity;
+				effect2.GetComponent<Rigidbody>().velocity = fighter.GetComponent<Rigidbody>().velocity;
 				// Debris inherits the fighter's velocity plus a random spin scaled by 100 to 2000.
-				gameObject.GetComponent<Rigidbody>().AddTorque(UnityEngine.Random.rotation.eulerAngles * UnityEngine.Random.Range(100, 2000));
+				effect2.GetComponent<Rigidbody>().AddTorque(Random.rotation.eulerAngles * Random.Range(100, 2000));
 			}
 		}
-		UnityEngine.Object.Destroy(this.fighter.gameObject);
+		Destroy(fighter.gameObject);
 	}
 }

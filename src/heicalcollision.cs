@@ -30,7 +30,7 @@ public class heicalcollision : MonoBehaviour
         p = false;
         pizzaboy = false;
         GameObject.FindWithTag("pause").SetActive(true);
-        cam = (GameObject.FindWithTag("MainCamera")).GetComponent<Camera>();
+        cam = GameObject.FindWithTag("MainCamera").GetComponent<Camera>();
     }
     // Update is called once per frame
     void Update()
@@ -65,7 +65,7 @@ public class heicalcollision : MonoBehaviour
         yield return new WaitForSeconds(0.02f);
         GameObject.FindWithTag("MainCamera").SendMessageUpwards("hit");
                GetComponent<Rigidbody>().isKinematic = true;
-               (transform).GetComponent<heicalcollision>().enabled = false;
+               enabled = false;
                // Waits 10 s of scaled time before the fail dialog, then stops time; the sound is
                // played after timeScale is 0.
                yield return new WaitForSeconds(10f);

@@ -18,8 +18,8 @@ public class heliCrash : MonoBehaviour
 		// Only applies in scene index 4; crash tags in other scenes are ignored.
 		if (hit.collider.tag == "crash" && Application.loadedLevel == 4)
 		{
-			this.fighter.SetActive(false);
-			base.StartCoroutine("Dai_Fail");
+			fighter.SetActive(false);
+			StartCoroutine("Dai_Fail");
 		}
 	}
 

@@ -38,12 +38,12 @@ public class prisonerTransporter : MonoBehaviour
 				des4.SetActive(true);
 			}
 			other.gameObject.GetComponent<MeshRenderer>().enabled = false;
-			base.transform.position = new Vector3(other.transform.position.x, other.transform.position.y, other.transform.position.z);
-			base.transform.rotation = other.transform.rotation;
+			transform.position = other.transform.position;
+			transform.rotation = other.transform.rotation;
 			// The prisoner must be the marker's first child; movePrisoner later hides the marker,
 			// and the prisoner with it, by deactivating this child's parent.
 			prisoner = other.transform.GetChild(0).gameObject;
-			base.GetComponent<Rigidbody>().isKinematic = true;
+			GetComponent<Rigidbody>().isKinematic = true;
 			GetComponent<RadarSystem>().enabled = false;
 			uicam.SetActive(false);
 			// Turning the marker's collider off keeps the parked bus from triggering the same stop
@@ -61,7 +61,7 @@ public class prisonerTransporter : MonoBehaviour
 		prisoner.GetComponent<charterscript2>().enabled = true;
 		yield return new WaitForSeconds(5f);
 		prisoner.transform.parent.gameObject.SetActive(false);
-		base.GetComponent<Rigidbody>().isKinematic = false;
+		GetComponent<Rigidbody>().isKinematic = false;
 		GetComponent<RadarSystem>().enabled = true;
 		uicam.SetActive(true);
 	}

@@ -41,7 +41,7 @@ public class roboLoading : MonoBehaviour
 			other.gameObject.SetActive(false);
 			// This deactivates the robot carrying this script, so it stops receiving triggers; the
 			// rest of this call still runs.
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 			robo1D.SetActive(true);
 			joy1.SetActive(false);
 			slope.SetActive(false);
@@ -59,7 +59,7 @@ public class roboLoading : MonoBehaviour
 		{
 			robotWalk.GetComponent<AudioSource>().enabled = false;
 			other.gameObject.SetActive(false);
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 			robo2D.SetActive(true);
 			joy2.SetActive(false);
 			slope.SetActive(false);
@@ -74,7 +74,7 @@ public class roboLoading : MonoBehaviour
 		{
 			robotWalk.GetComponent<AudioSource>().enabled = false;
 			other.gameObject.SetActive(false);
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 			robo3D.SetActive(true);
 			joy3.SetActive(false);
 			slope.SetActive(false);

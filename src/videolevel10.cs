@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
@@ -29,7 +28,7 @@ public class videolevel10 : MonoBehaviour
 		fake1.transform.GetChild(13).gameObject.SetActive(true);
 		// Each shot overwrites chunks2, so the field ends up referencing only the third effect
 		// instance.
-		chunks2 = (GameObject)UnityEngine.Object.Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation);
+		chunks2 = (GameObject)Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation);
 		fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 		yield return new WaitForSeconds(0.5f);
 		fake2.transform.GetChild(14).gameObject.SetActive(true);
@@ -38,7 +37,7 @@ public class videolevel10 : MonoBehaviour
 		yield return new WaitForSeconds(1f);
 		fake2.transform.GetChild(14).gameObject.SetActive(false);
 		fake1.transform.GetChild(13).gameObject.SetActive(true);
-		chunks2 = (GameObject)UnityEngine.Object.Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation);
+		chunks2 = (GameObject)Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation);
 		fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 		yield return new WaitForSeconds(0.5f);
 		fake2.transform.GetChild(14).gameObject.SetActive(true);
@@ -47,7 +46,7 @@ public class videolevel10 : MonoBehaviour
 		yield return new WaitForSeconds(1f);
 		fake2.transform.GetChild(14).gameObject.SetActive(false);
 		fake1.transform.GetChild(13).gameObject.SetActive(true);
-		chunks2 = (GameObject)UnityEngine.Object.Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation);
+		chunks2 = (GameObject)Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation);
 		fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 		yield return new WaitForSeconds(0.5f);
 		fake2.transform.GetChild(14).gameObject.SetActive(false);
