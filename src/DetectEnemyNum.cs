@@ -65,11 +65,11 @@ public class DetectEnemyNum : MonoBehaviour
 		// does the ray intersect any objects
 		
 		Vector3 fwd = transform.TransformDirection(Vector3.forward * rayLength);
-		Debug.DrawRay(transform.position + new Vector3(frontoffSets.x, frontoffSets.y, frontoffSets.z), fwd, Color.red);
+		Debug.DrawRay(transform.position + frontoffSets, fwd, Color.red);
 		
 		// The offset is added in world space, so it does not turn with the object, while the
 		// direction does.
-		if (Physics.Raycast(transform.position + new Vector3(frontoffSets.x, frontoffSets.y, frontoffSets.z), fwd, out hit,rayLength))
+		if (Physics.Raycast(transform.position + frontoffSets, fwd, out hit,rayLength))
 		{
 			// Only the first collider along the ray is tested, so anything in front of an enemy
 			// blocks detection.

@@ -22,8 +22,8 @@ public class TargetDefiner : MonoBehaviour {
 		// Casts 50 units forward from the front offset. Any hit not tagged Bullet becomes the aim
 		// point shared by every destroyOnCollision.
 		Vector3 fwd = transform.TransformDirection(Vector3.forward*50);
-		Debug.DrawRay(transform.position+new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z) , fwd, Color.red); 
-		if(Physics.Raycast(transform.position+new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z) , fwd, out hit, 50))
+		Debug.DrawRay(transform.position+frontoffSets , fwd, Color.red); 
+		if(Physics.Raycast(transform.position+frontoffSets , fwd, out hit, 50))
 		{
 			print(hit.collider.name);
 			if(hit.collider.tag != "Bullet")

@@ -33,7 +33,7 @@ public class heliDes : MonoBehaviour {
             btnShoot.SetActive(true);
             helijoy.SetActive(false);
             
-            stickMan.transform.position = new Vector3(pos.transform.position.x,pos.transform.position.y,pos.transform.position.z);
+            stickMan.transform.position = pos.transform.position;
             stickMan.SetActive(true);
             // Retagged "done" and its collider enabled; the child path assumes the hierarchy keeps
             // this order.

@@ -102,7 +102,7 @@ public class playerControll : MonoBehaviour {
 			dummycar2.transform.GetChild (1).GetComponent<tyrerotate> ().enabled = false;
 			dummycar2.transform.GetChild (2).GetComponent<tyrerotate> ().enabled = false;
 			dummycar2.transform.GetChild (3).GetComponent<tyrerotate> ().enabled = false;
-			drivecar2.transform.position = new Vector3 (dummycar2.transform.position.x, dummycar2.transform.position.y, dummycar2.transform.position.z);
+			drivecar2.transform.position = dummycar2.transform.position;
 			drivecar2.transform.rotation = dummycar2.transform.rotation;
 			carBtn.SetActive (true);
 		}
@@ -113,7 +113,7 @@ public class playerControll : MonoBehaviour {
 			dummycar3.transform.GetChild (1).GetComponent<tyrerotate> ().enabled = false;
 			dummycar3.transform.GetChild (2).GetComponent<tyrerotate> ().enabled = false;
 			dummycar3.transform.GetChild (3).GetComponent<tyrerotate> ().enabled = false;
-			drivecar3.transform.position = new Vector3 (dummycar3.transform.position.x, dummycar3.transform.position.y, dummycar3.transform.position.z);
+			drivecar3.transform.position = dummycar3.transform.position;
 			drivecar3.transform.rotation = dummycar3.transform.rotation;
 			carBtn.SetActive (true);
 		}
@@ -124,7 +124,7 @@ public class playerControll : MonoBehaviour {
 			dummycar4.transform.GetChild (1).GetComponent<tyrerotate> ().enabled = false;
 			dummycar4.transform.GetChild (2).GetComponent<tyrerotate> ().enabled = false;
 			dummycar4.transform.GetChild (3).GetComponent<tyrerotate> ().enabled = false;
-			drivecar4.transform.position = new Vector3 (dummycar4.transform.position.x, dummycar4.transform.position.y, dummycar4.transform.position.z);
+			drivecar4.transform.position = dummycar4.transform.position;
 			drivecar4.transform.rotation = dummycar4.transform.rotation;
 			carBtn.SetActive (true);
 		}
@@ -135,7 +135,7 @@ public class playerControll : MonoBehaviour {
 			dummycar5.transform.GetChild (1).GetComponent<tyrerotate> ().enabled = false;
 			dummycar5.transform.GetChild (2).GetComponent<tyrerotate> ().enabled = false;
 			dummycar5.transform.GetChild (3).GetComponent<tyrerotate> ().enabled = false;
-			drivecar5.transform.position = new Vector3 (dummycar5.transform.position.x, dummycar5.transform.position.y, dummycar5.transform.position.z);
+			drivecar5.transform.position = dummycar5.transform.position;
 			drivecar5.transform.rotation = dummycar5.transform.rotation;
 			carBtn.SetActive (true);
 		}
@@ -157,7 +157,7 @@ public class playerControll : MonoBehaviour {
 			dummycar7.transform.GetChild (1).GetComponent<tyrerotate> ().enabled = false;
 			dummycar7.transform.GetChild (2).GetComponent<tyrerotate> ().enabled = false;
 			dummycar7.transform.GetChild (3).GetComponent<tyrerotate> ().enabled = false;
-			drivecar7.transform.position = new Vector3 (dummycar7.transform.position.x, dummycar7.transform.position.y, dummycar7.transform.position.z);
+			drivecar7.transform.position = dummycar7.transform.position;
 			drivecar7.transform.rotation = dummycar7.transform.rotation;
 			carBtn.SetActive (true);
 		}

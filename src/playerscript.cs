@@ -24,8 +24,8 @@ public class playerscript : MonoBehaviour {
         // The offsets are added in world space, so they do not rotate with the player, while the
         // ray directions do.
         Vector3 direction = transform.TransformDirection(Vector3.forward);
-		Debug.DrawRay (transform.position + new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z), direction, Color.red);
-		if (Physics.Raycast (transform.position+ new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z), direction, out hit,4f)) {
+		Debug.DrawRay (transform.position + frontoffSets, direction, Color.red);
+		if (Physics.Raycast (transform.position+ frontoffSets, direction, out hit,4f)) {
 			print("sssss"+hit.collider.name);
 			// Disabling the BoxCollider right away keeps later rays from hitting the same enemy
 			// again. Without this, firearea.counter would rise once per frame for a single enemy.
@@ -52,8 +52,8 @@ public class playerscript : MonoBehaviour {
 		}
 		//the direction of the cast will depends on the way the player is facing
 		Vector3 direction2 = transform.TransformDirection(Vector3.back);
-		Debug.DrawRay (transform.position + new Vector3(backoffSets.x,backoffSets.y,backoffSets.z), direction2, Color.red);
-		if (Physics.Raycast (transform.position+ new Vector3(backoffSets.x,backoffSets.y,backoffSets.z), direction2, out backhit,4f)) {
+		Debug.DrawRay (transform.position + backoffSets, direction2, Color.red);
+		if (Physics.Raycast (transform.position+ backoffSets, direction2, out backhit,4f)) {
 			print("sssss"+backhit.collider.name);
 			// The back, left and right hits are copied into hit so that every branch uses the same
 			// body. The front result in hit is overwritten at this point.
@@ -77,8 +77,8 @@ public class playerscript : MonoBehaviour {
 			}
 		}
 		Vector3 left = transform.TransformDirection(Vector3.left);
-		Debug.DrawRay (transform.position + new Vector3(leftoffSets.x,leftoffSets.y,leftoffSets.z), left, Color.red);
-		if (Physics.Raycast (transform.position+ new Vector3(leftoffSets.x,leftoffSets.y,leftoffSets.z), left, out lefthit,4f)) {
+		Debug.DrawRay (transform.position + leftoffSets, left, Color.red);
+		if (Physics.Raycast (transform.position+ leftoffSets, left, out lefthit,4f)) {
 			print("sssss"+lefthit.collider.name);
 			hit = lefthit;
 			if (hit.collider.tag == "enemy") {
@@ -100,8 +100,8 @@ public class playerscript : MonoBehaviour {
 			}
 		}
 		Vector3 rite = transform.TransformDirection(Vector3.right);
-		Debug.DrawRay (transform.position + new Vector3(riteoffSets.x,riteoffSets.y,riteoffSets.z), rite, Color.red);
-		if (Physics.Raycast (transform.position+ new Vector3(riteoffSets.x,riteoffSets.y,riteoffSets.z), rite, out ritehit,4f)) {
+		Debug.DrawRay (transform.position + riteoffSets, rite, Color.red);
+		if (Physics.Raycast (transform.position+ riteoffSets, rite, out ritehit,4f)) {
 			print("sssss"+ritehit.collider.name);
 			hit = ritehit;
 			if (hit.collider.tag == "enemy") {
