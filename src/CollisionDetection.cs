@@ -50,7 +50,7 @@ public class CollisionDetection : MonoBehaviour
 	/// Static guard for the goal reward; Start clears it, so the reward is granted at most once per
 	/// instance lifetime after Start.
 	/// </summary>
-	private static bool val= false;
+	private static bool isCashAdded= false;
 	public AudioClip helicopter;
 	public AudioClip hitsound ;
 	public AudioClip hitsound2;
@@ -272,8 +272,8 @@ public class CollisionDetection : MonoBehaviour
 		dis12 = false;
 		enedis1 = false;
 		cnt = 0;
-		// Clearing val re-arms the one-time goal reward for a new attempt.
-		val = false;
+		// Clearing isCashAdded re-arms the one-time goal reward for a new attempt.
+		isCashAdded = false;
 		val2 = false;
 		CollisionDetection.levelcounter = 0 ;
 		countbool = false;
@@ -315,7 +315,7 @@ public class CollisionDetection : MonoBehaviour
 			
 			// Contact fires on every frame the controller touches the goal, so this guard keeps
 			// the cash from being added more than once.
-			if (val == false) {
+			if (isCashAdded == false) {
 				// GetInt returns 0 when the key is missing, so a first win stores 100; e.g. 250
 				// saved becomes 350.
 				PlayerPrefs.SetInt ("myCash", (PlayerPrefs.GetInt ("myCash") + 100));
@@ -324,7 +324,7 @@ public class CollisionDetection : MonoBehaviour
 				tmCash.text = PlayerPrefs.GetInt ("myCash").ToString ();
 				
 				// Set before pausing so any further contact this frame is ignored.
-				val = true;
+				isCashAdded = true;
 				// A time scale of zero stops scaled time and physics steps, so the pause holds
 				// until something restores it.
 				Time.timeScale = 0;
