@@ -38,7 +38,7 @@ public class EnemyFireController1 : MonoBehaviour {
 
 			chunks2 = (GameObject)Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation);
 
-			bullet = (GameObject)(Instantiate (Missile, bulletPos.position, bulletPos.rotation));
+			bullet = (GameObject)Instantiate (Missile, bulletPos.position, bulletPos.rotation);
 			if(bullet)
 			{
 				// The projectile lives only 0.25 s; at up to 2 units per frame it covers at most

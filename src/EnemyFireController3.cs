@@ -36,7 +36,7 @@ public class EnemyFireController3 : MonoBehaviour {
 		// the same frame, and the first to run clears it.
 		if(isBulletFired){
 			
-			bullet = (GameObject)(Instantiate (Missile, bulletPos.position, bulletPos.rotation));
+			bullet = (GameObject)Instantiate (Missile, bulletPos.position, bulletPos.rotation);
 			chunks2 = (GameObject)Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation);
 			if(bullet)
 			{

@@ -264,7 +264,7 @@ public class enemyDetector : MonoBehaviour
 										if(!Check1)
 										{
 											Check1 = true;
-											transform.LookAt(Enemies[0].transform.position);;
+											transform.LookAt(Enemies[0].transform.position);
 										}
 										Enemies[0].GetComponent<Animation>().Stop("walk2");
 
@@ -300,7 +300,7 @@ public class enemyDetector : MonoBehaviour
 					if(!Check2)
 					{
 						Check2 = true;
-						transform.LookAt(Enemies[1].transform.position);;
+						transform.LookAt(Enemies[1].transform.position);
 					}
 					Enemies[1].GetComponent<Animation>().Stop("walk2");
 					
@@ -333,7 +333,7 @@ public class enemyDetector : MonoBehaviour
 					if(!Check3)
 					{
 						Check3 = true;
-						transform.LookAt(Enemies[2].transform.position);;
+						transform.LookAt(Enemies[2].transform.position);
 					}
 					Enemies[2].GetComponent<Animation>().Stop("walk2");
 					
@@ -366,7 +366,7 @@ public class enemyDetector : MonoBehaviour
 					if(!Check4)
 					{
 						Check4 = true;
-						transform.LookAt(Enemies[3].transform.position);;
+						transform.LookAt(Enemies[3].transform.position);
 					}
 					Enemies[3].GetComponent<Animation>().Stop("walk2");
 					
@@ -399,7 +399,7 @@ public class enemyDetector : MonoBehaviour
 					if(!Check5)
 					{
 						Check5 = true;
-						transform.LookAt(Enemies[4].transform.position);;
+						transform.LookAt(Enemies[4].transform.position);
 					}
 					Enemies[4].GetComponent<Animation>().Stop("walk2");
 					
@@ -432,7 +432,7 @@ public class enemyDetector : MonoBehaviour
 					if(!Check6)
 					{
 						Check6 = true;
-						transform.LookAt(Enemies[5].transform.position);;
+						transform.LookAt(Enemies[5].transform.position);
 					}
 					Enemies[5].GetComponent<Animation>().Stop("walk2");
 					
@@ -465,7 +465,7 @@ public class enemyDetector : MonoBehaviour
 					if(!Check7)
 					{
 						Check7 = true;
-						transform.LookAt(Enemies[6].transform.position);;
+						transform.LookAt(Enemies[6].transform.position);
 					}
 					Enemies[6].GetComponent<Animation>().Stop("walk2");
 					
@@ -499,7 +499,7 @@ public class enemyDetector : MonoBehaviour
 					if(!Check8)
 					{
 						Check8 = true;
-						transform.LookAt(Enemies[7].transform.position);;
+						transform.LookAt(Enemies[7].transform.position);
 					}
 					Enemies[7].GetComponent<Animation>().Stop("walk2");
 					
@@ -532,7 +532,7 @@ public class enemyDetector : MonoBehaviour
 					if(!Check9)
 					{
 						Check9 = true;
-						transform.LookAt(Enemies[8].transform.position);;
+						transform.LookAt(Enemies[8].transform.position);
 					}
 					Enemies[8].GetComponent<Animation>().Stop("walk2");
 					
@@ -565,7 +565,7 @@ public class enemyDetector : MonoBehaviour
 					if(!Check10)
 					{
 						Check10 = true;
-						transform.LookAt(Enemies[9].transform.position);;
+						transform.LookAt(Enemies[9].transform.position);
 					}
 					Enemies[9].GetComponent<Animation>().Stop("walk2");
 					
@@ -598,7 +598,7 @@ public class enemyDetector : MonoBehaviour
 					if(!Check11)
 					{
 						Check11 = true;
-						transform.LookAt(Enemies[10].transform.position);;
+						transform.LookAt(Enemies[10].transform.position);
 					}
 					Enemies[10].GetComponent<Animation>().Stop("walk2");
 					
@@ -631,7 +631,7 @@ public class enemyDetector : MonoBehaviour
 					if(!Check12)
 					{
 						Check12 = true;
-						transform.LookAt(Enemies[11].transform.position);;
+						transform.LookAt(Enemies[11].transform.position);
 					}
 					Enemies[11].GetComponent<Animation>().Stop("walk2");
 					
@@ -664,7 +664,7 @@ public class enemyDetector : MonoBehaviour
 					if(!Check13)
 					{
 						Check13 = true;
-						transform.LookAt(Enemies[12].transform.position);;
+						transform.LookAt(Enemies[12].transform.position);
 					}
 					Enemies[12].GetComponent<Animation>().Stop("walk2");
 					
@@ -698,7 +698,7 @@ public class enemyDetector : MonoBehaviour
 					if(!Check14)
 					{
 						Check14 = true;
-						transform.LookAt(Enemies[13].transform.position);;
+						transform.LookAt(Enemies[13].transform.position);
 					}
 					Enemies[13].GetComponent<Animation>().Stop("walk2");
 					
@@ -732,7 +732,7 @@ public class enemyDetector : MonoBehaviour
 					if(!Check15)
 					{
 						Check15 = true;
-						transform.LookAt(Enemies[14].transform.position);;
+						transform.LookAt(Enemies[14].transform.position);
 					}
 					Enemies[14].GetComponent<Animation>().Stop("walk2");
 					
@@ -830,7 +830,7 @@ public class enemyDetector : MonoBehaviour
 		// When a car is targeted, each press faces the car and counts one hit in
 		// DetectEnemyNum.carCounter. This happens independently of the enemy damage path below.
 		if (DetectEnemyNum.isCar) {
-						transform.LookAt(DetectEnemyNum.target.transform.position);;
+						transform.LookAt(DetectEnemyNum.target.transform.position);
 						DetectEnemyNum.carCounter++;
 				}
 
@@ -844,7 +844,7 @@ public class enemyDetector : MonoBehaviour
 			// canPunch stays false until enemyReact finishes, about 2.15 s later, so repeated
 			// presses cannot stack hits.
 			canPunch = false;
-			transform.LookAt(DetectEnemyNum.target.transform.position);;
+			transform.LookAt(DetectEnemyNum.target.transform.position);
 			player.GetComponent<Animation>().CrossFade ("punch1");
 			StartCoroutine ("enemyReact");
 		}
@@ -859,7 +859,7 @@ public class enemyDetector : MonoBehaviour
 	public void btn_Kick(){
 		aniController = true;
 		if (DetectEnemyNum.isCar) {
-						transform.LookAt(DetectEnemyNum.target.transform.position);;
+						transform.LookAt(DetectEnemyNum.target.transform.position);
 						DetectEnemyNum.carCounter++;
 				}
 
@@ -869,7 +869,7 @@ public class enemyDetector : MonoBehaviour
 		enemyCanAct = true;
 		if (distance <= disValue && canPunch == true) {
 			canPunch = false;
-			transform.LookAt(DetectEnemyNum.target.transform.position);;
+			transform.LookAt(DetectEnemyNum.target.transform.position);
 			player.GetComponent<Animation>().CrossFade ("punch4");
 			StartCoroutine ("enemyReact");
 			print("distance = "+PlayerDetector.distance);
