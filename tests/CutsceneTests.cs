@@ -38,7 +38,7 @@ public class CutsceneTests
 	static bool Playing(GameObject actor, string clip) => actor.GetComponent<Animation>().IsPlaying(clip);
 
 	[Fact]
-	public void J32_each_cutscene_plays_to_its_end()
+	public void each_cutscene_plays_to_its_end()
 	{
 		Scene.New(12);
 		Spawned.copies.Clear();
@@ -144,7 +144,7 @@ public class CutsceneTests
 	}
 
 	[Fact]
-	public void J33_small_behaviours_move_turn_and_follow()
+	public void small_behaviours_move_turn_and_follow()
 	{
 		Scene.Level l = Scene.MakeLevel();
 		GameObject riser = Scene.Obj("riser", y: 1);
@@ -209,7 +209,7 @@ public class CutsceneTests
 	}
 
 	[Fact]
-	public void J34_layout_scales_to_the_screen_and_the_back_key_is_read_on_its_frame()
+	public void layout_scales_to_the_screen_and_the_back_key_is_read_on_its_frame()
 	{
 		Scene.New();
 		Host.SetScreen(1280, 720);

@@ -4,7 +4,7 @@ using Xunit;
 public class FightTests
 {
 	[Fact]
-	public void J12_three_punches_recolour_the_body_and_kill_the_enemy()
+	public void three_punches_recolour_the_body_and_kill_the_enemy()
 	{
 		Scene.Level l = Scene.MakeLevel();
 		enemyDetector fists = Scene.Fists(l.fighter);
@@ -51,7 +51,7 @@ public class FightTests
 		(looker.transform.forward - (target.transform.position - looker.transform.position).normalized).magnitude < 1e-3f;
 
 	[Fact]
-	public void J11_enemies_in_notice_range_approach_and_the_one_ahead_is_targeted()
+	public void enemies_in_notice_range_approach_and_the_one_ahead_is_targeted()
 	{
 		foreach (bool robot in new[] { false, true })
 		{
@@ -93,7 +93,7 @@ public class FightTests
 	}
 
 	[Fact]
-	public void J13_the_enemy_strikes_unless_the_fighter_attacks_first()
+	public void the_enemy_strikes_unless_the_fighter_attacks_first()
 	{
 		Scene.Level l = Scene.MakeLevel();
 		Scene.Fists(l.fighter);
@@ -121,7 +121,7 @@ public class FightTests
 		Host.Run(0.5f);
 		Assert.Equal(1f, TimeController.playerMinHealt);
 
-		// Four landed punches leave 0.2; the fifth brings health to 0 and fails the level (J9).
+		// Four landed punches leave 0.2; the fifth brings health to 0 and fails the level.
 		l = Scene.MakeLevel();
 		Scene.Fists(l.fighter);
 		Scene.Enemy(l.fighter, 1, 0, 1.2f);
@@ -137,7 +137,7 @@ public class FightTests
 	}
 
 	[Fact]
-	public void J14_fire_shoots_a_missile_to_the_aimed_point()
+	public void fire_shoots_a_missile_to_the_aimed_point()
 	{
 		Scene.Level l = Scene.MakeLevel();
 		l.clock.bulletSound = new AudioClip();
@@ -178,7 +178,7 @@ public class FightTests
 	}
 
 	[Fact]
-	public void J15_missile_hits_wound_and_kill_enemies_and_a_dead_citizen_fails()
+	public void missile_hits_wound_and_kill_enemies_and_a_dead_citizen_fails()
 	{
 		Scene.Level l = Scene.MakeLevel();
 		Scene.Fists(l.fighter);
@@ -243,7 +243,7 @@ public class FightTests
 	}
 
 	[Fact]
-	public void J16_every_gunman_fires_through_its_own_fire_controller()
+	public void every_gunman_fires_through_its_own_fire_controller()
 	{
 		foreach (string n in new[] { "", "1", "2", "3", "4", "5", "6", "7", "8", "9", "10", "11", "12", "13", "14" })
 		{
@@ -299,7 +299,7 @@ public class FightTests
 	}
 
 	[Fact]
-	public void J17_enemies_aim_at_the_fighter_or_the_car_within_60()
+	public void enemies_aim_at_the_fighter_or_the_car_within_60()
 	{
 		Scene.New();
 		GameObject fighter = Scene.Obj("fighter", z: 50);
@@ -329,7 +329,7 @@ public class FightTests
 	}
 
 	[Fact]
-	public void J18_enemies_on_the_four_rays_are_knocked_out()
+	public void enemies_on_the_four_rays_are_knocked_out()
 	{
 		Scene.New();
 		Scene.Obj("firearea").Add<firearea>();

@@ -50,7 +50,7 @@ public class MenuTests
 	static bool Open(LevelSelection1 select, int i) => select.levels[i].GetComponent<Button>().enabled && !select.levels[i].transform.GetChild(0).gameObject.activeSelf;
 
 	[Fact]
-	public void J1_main_menu_start_caches_and_shows_ads()
+	public void main_menu_start_caches_and_shows_ads()
 	{
 		Menu();
 		Assert.Same(CBLocation.Default, Chartboost.cached);
@@ -61,7 +61,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J2_main_menu_taps_open_links_and_play_loads_level_select()
+	public void main_menu_taps_open_links_and_play_loads_level_select()
 	{
 		mainmenu menu = Menu();
 		Scene.Tap(Scene.Obj("nothing", x: 20));
@@ -78,7 +78,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J3_exit_dialog_opens_on_back_or_exit_and_closes_or_quits()
+	public void exit_dialog_opens_on_back_or_exit_and_closes_or_quits()
 	{
 		mainmenu menu = Menu();
 		Host.PressKey(KeyCode.Escape);
@@ -106,7 +106,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J4_level_select_unlocks_the_saved_levels()
+	public void level_select_unlocks_the_saved_levels()
 	{
 		LevelSelection1 select = LevelSelect();
 		Host.Step();
@@ -126,7 +126,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J5_level_select_loads_the_chosen_scene()
+	public void level_select_loads_the_chosen_scene()
 	{
 		LevelSelection1 select = LevelSelect();
 		Host.Step();
@@ -154,7 +154,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J6_vehicle_select_locks_the_second_vehicle_below_200_cash()
+	public void vehicle_select_locks_the_second_vehicle_below_200_cash()
 	{
 		Scene.New(3);
 		Scene.Camera(0);
@@ -204,7 +204,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J7_level_start_turns_the_clock_on_three_seconds_after_the_tap()
+	public void level_start_turns_the_clock_on_three_seconds_after_the_tap()
 	{
 		Scene.Level l = Scene.MakeLevel(2);
 		LevelStart start = Starter(l);
@@ -222,7 +222,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J8_level_clock_counts_down_to_times_up_and_halts_when_paused()
+	public void level_clock_counts_down_to_times_up_and_halts_when_paused()
 	{
 		Scene.Level l = Scene.MakeLevel(0);
 		Host.Run(0.5f);
@@ -249,7 +249,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J9_kill_targets_win_each_level_and_zero_health_fails_it()
+	public void kill_targets_win_each_level_and_zero_health_fails_it()
 	{
 		int[] targets = { 3, 3, 3, 5, 6, 6, 6, 7, 6, 9, 9, 10, 10, 13, 15 };
 		for (int scene = 2; scene <= 16; scene++)
@@ -292,7 +292,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J10_success_saves_progress_and_its_button_leads_to_the_next_level()
+	public void success_saves_progress_and_its_button_leads_to_the_next_level()
 	{
 		Scene.Level l = Scene.MakeLevel(3);
 		l.dialogs.Dia_Failed();

@@ -60,7 +60,7 @@ public class VehicleTests
 	}
 
 	[Fact]
-	public void J19_a_parked_car_stops_for_the_player_who_takes_it()
+	public void a_parked_car_stops_for_the_player_who_takes_it()
 	{
 		for (int n = 1; n <= 7; n++)
 		{
@@ -100,7 +100,7 @@ public class VehicleTests
 	}
 
 	[Fact]
-	public void J20_falling_fails_the_level()
+	public void falling_fails_the_level()
 	{
 		Scene.Level l = Scene.MakeLevel(2);
 		playerControll p = Player(l);
@@ -117,7 +117,7 @@ public class VehicleTests
 	}
 
 	[Fact]
-	public void J21_touching_the_helicopter_boards_it()
+	public void touching_the_helicopter_boards_it()
 	{
 		Scene.Level l = Scene.MakeLevel(4);
 		playerControll p = Player(l);
@@ -136,7 +136,7 @@ public class VehicleTests
 	}
 
 	[Fact]
-	public void J22_every_vehicle_loses_lives_on_hits_and_fails_on_the_last_or_a_person()
+	public void every_vehicle_loses_lives_on_hits_and_fails_on_the_last_or_a_person()
 	{
 		foreach (string n in new[] { "", "2", "3", "4", "5", "6" })
 		{
@@ -198,7 +198,7 @@ public class VehicleTests
 	}
 
 	[Fact]
-	public void J23_the_truck_hands_control_to_each_robot_and_back()
+	public void the_truck_hands_control_to_each_robot_and_back()
 	{
 		Scene.Level l = Scene.MakeLevel(8);
 		JoystickEvent joystick = l.camera.Add<JoystickEvent>();
@@ -276,7 +276,7 @@ public class VehicleTests
 	}
 
 	[Fact]
-	public void J24_the_prisoner_bus_stops_and_lets_each_prisoner_out()
+	public void the_prisoner_bus_stops_and_lets_each_prisoner_out()
 	{
 		Scene.Level l = Scene.MakeLevel(9);
 		GameObject bus = Vehicle("bus");
@@ -322,7 +322,7 @@ public class VehicleTests
 	}
 
 	[Fact]
-	public void J25_a_car_over_the_parking_snaps_onto_it_once()
+	public void a_car_over_the_parking_snaps_onto_it_once()
 	{
 		Scene.New(10);
 		Scene.Obj("road", x: 0, y: -1).Box();
@@ -349,7 +349,7 @@ public class VehicleTests
 	}
 
 	[Fact]
-	public void J26_the_bus_crashes_on_anything_but_ground_destination_or_parking()
+	public void the_bus_crashes_on_anything_but_ground_destination_or_parking()
 	{
 		Scene.Level l = Scene.MakeLevel(11);
 		Follow(l, l.fighter);
@@ -386,7 +386,7 @@ public class VehicleTests
 	}
 
 	[Fact]
-	public void J27_reaching_the_destination_pays_100_once_and_wins()
+	public void reaching_the_destination_pays_100_once_and_wins()
 	{
 		Scene.Level l = Scene.MakeLevel(12);
 		PlayerPrefs.SetInt("myCash", 250);
@@ -405,7 +405,7 @@ public class VehicleTests
 	}
 
 	[Fact]
-	public void J28_landing_the_helicopter_hands_over_to_the_fighter()
+	public void landing_the_helicopter_hands_over_to_the_fighter()
 	{
 		Scene.Level l = Scene.MakeLevel(4);
 		GameObject heli = Vehicle("heli");
@@ -439,7 +439,7 @@ public class VehicleTests
 	}
 
 	[Fact]
-	public void J29_the_helicopter_crashes_on_obstacles()
+	public void the_helicopter_crashes_on_obstacles()
 	{
 		Scene.Level l = Scene.MakeLevel(3);
 		heliCrash crash = Scene.Obj("heli").Add<heliCrash>();
@@ -491,7 +491,7 @@ public class VehicleTests
 	}
 
 	[Fact]
-	public void J30_the_fire_rescue_grounds_the_chosen_robot_and_saves_the_man()
+	public void the_fire_rescue_grounds_the_chosen_robot_and_saves_the_man()
 	{
 		foreach (int bus in new[] { 1, 2 })
 		{
@@ -534,7 +534,7 @@ public class VehicleTests
 	}
 
 	[Fact]
-	public void J31_the_first_kill_in_scene_14_calls_the_police()
+	public void the_first_kill_in_scene_14_calls_the_police()
 	{
 		foreach (int scene in new[] { 13, 14 })
 		{
