@@ -6,20 +6,20 @@ public class Citizen : MonoBehaviour {
 	/// <summary>
 	/// Static, so any script can raise it; true starts the level-fail sequence.
 	/// </summary>
-	public static bool isCitizenAlive;
+	public static bool isCitizenDead;
 
 	//text mesh
 	public TextMesh levelFailComment;
 
 	// Use this for initialization
 	void Start () {
-		isCitizenAlive = false;
+		isCitizenDead = false;
 	}
 	// Update is called once per frame
 	void Update () {
-		if (isCitizenAlive) {
+		if (isCitizenDead) {
 			// Cleared at once so the fail coroutine starts once per signal.
-			isCitizenAlive = false;
+			isCitizenDead = false;
 			levelFailComment.text = "You Kill The Citizen!";
 			StartCoroutine ("lvlfailed");
 		}

@@ -116,7 +116,7 @@ public class fireController : MonoBehaviour
 		{
 			// Hitting a walker disables its movement script, plays death and retags it "done" so
 			// it is not hit twice.
-			Citizen.isCitizenAlive = true;
+			Citizen.isCitizenDead = true;
 			col.gameObject.GetComponent<CharterScript>().enabled = false;
 			col.gameObject.GetComponent<Animation>().CrossFade("death");
 			col.gameObject.tag = "done";
