@@ -19,9 +19,9 @@ public class Detection : MonoBehaviour {
 	{
 		// Casting along -up of the local frame, so a tilted car casts along its own down axis, up
 		// to 20 units.
-		Vector3 fwd = transform.TransformDirection(Vector3.up);
+		Vector3 up = transform.TransformDirection(Vector3.up);
 		
-		if (Physics.Raycast(transform.position,   -fwd, out hit,20.0f))
+		if (Physics.Raycast(transform.position,   -up, out hit,20.0f))
 		{
 			if(hit.collider.name == "Parking" && status == false)
 			{

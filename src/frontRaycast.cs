@@ -37,9 +37,9 @@ public class frontRaycast : MonoBehaviour
 	{
 		// Front probe is only 0.8 units long; anything hit other than digger, ground or Player
 		// counts as a crash.
-		Vector3 vector = transform.TransformDirection(Vector3.forward * 0.8f);
-		Debug.DrawRay(transform.position + frontoffSets, vector, Color.red);
-		if (Physics.Raycast(transform.position + frontoffSets, vector, out hit, 0.8f) && hit.collider.tag != "digger" && hit.collider.tag != "ground" && hit.collider.tag != "Player")
+		Vector3 fwd = transform.TransformDirection(Vector3.forward * 0.8f);
+		Debug.DrawRay(transform.position + frontoffSets, fwd, Color.red);
+		if (Physics.Raycast(transform.position + frontoffSets, fwd, out hit, 0.8f) && hit.collider.tag != "digger" && hit.collider.tag != "ground" && hit.collider.tag != "Player")
 		{
 			helijoy.SetActive(false);
 			heliblast.SetActive(true);

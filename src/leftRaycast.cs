@@ -18,9 +18,9 @@ public class leftRaycast : MonoBehaviour
 	void Update () {
 	        // Side probe runs 8 units to the local left, much longer than the 0.8-unit front
 	        // probe.
-	        Vector3 fwd = transform.TransformDirection(Vector3.left) * 8;
-        Debug.DrawRay(transform.position + frontoffSets, fwd, Color.red);
-        if (Physics.Raycast(transform.position + frontoffSets, fwd, out hit, 8))
+	        Vector3 left = transform.TransformDirection(Vector3.left) * 8;
+        Debug.DrawRay(transform.position + frontoffSets, left, Color.red);
+        if (Physics.Raycast(transform.position + frontoffSets, left, out hit, 8))
         {
             if (hit.collider.tag != "digger" && hit.collider.tag != "ground" && hit.collider.tag != "Player")
             {
