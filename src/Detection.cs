@@ -6,7 +6,7 @@ using UnityEngine;
 public class Detection : MonoBehaviour {
 	public GameObject parking;
 	public GameObject parkingRef;
-	private bool status;
+	private bool isParked;
 	RaycastHit hit;
 	// Use this for initialization
 	void Start ()
@@ -23,7 +23,7 @@ public class Detection : MonoBehaviour {
 		
 		if (Physics.Raycast(transform.position,   -up, out hit,20.0f))
 		{
-			if(hit.collider.name == "Parking" && status == false)
+			if(hit.collider.name == "Parking" && isParked == false)
 			{
 				// Kinematic first so physics cannot shift the car after it is placed.
 				GetComponent<Rigidbody>().isKinematic = true;
@@ -32,7 +32,7 @@ public class Detection : MonoBehaviour {
 				transform.position = new Vector3(parkingRef.transform.position.x,transform.position.y,parkingRef.transform.position.z);
 				transform.rotation = parkingRef.transform.rotation;
 				// Latched so the snap runs once; nothing here clears it.
-				status = true;
+				isParked = true;
 				parking.SetActive(true);
 			}
 		}

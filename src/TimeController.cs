@@ -27,7 +27,7 @@ public class TimeController : MonoBehaviour {
 
 	public GameObject buttonPaused;
 
-	bool check;
+	bool isLevelFailed;
 	public Camera cam;
 	RaycastHit hit;
 	Ray ray;
@@ -49,7 +49,7 @@ public class TimeController : MonoBehaviour {
 		isTimeOver=false;
 		isGamePaused=false;
 		isCar = false;
-		check = false;
+		isLevelFailed = false;
 		canShoot= false;
 	}
 	
@@ -63,10 +63,10 @@ public class TimeController : MonoBehaviour {
 		target.text= enemyCounter.ToString();
 		playerHealthbar.fillAmount = playerMinHealt;
 		
-		// check makes the failure run once while health stays at or below 0; a thousandth counts
-		// as 0, since float error leaves 1 - 5 × 0.2 just above it.
-		if (playerMinHealt <= 0.001f && !check) {
-			check = true ;
+		// isLevelFailed makes the failure run once while health stays at or below 0; a thousandth
+		// counts as 0, since float error leaves 1 - 5 × 0.2 just above it.
+		if (playerMinHealt <= 0.001f && !isLevelFailed) {
+			isLevelFailed = true ;
 			if(fighter.GetComponent<enemyDetector> ())
 			{
 				fighter.GetComponent<enemyDetector> ().enabled=false;
