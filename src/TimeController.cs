@@ -5,8 +5,8 @@ using UnityEngine.UI;
 public class TimeController : MonoBehaviour {
 
 	public TextMesh timeTM;
-	public UnityEngine.UI.Image playerHealthbar;
-	public UnityEngine.UI.Text target;
+	public Image playerHealthbar;
+	public Text target;
 	AudioSource audio;
 	public AudioClip bulletSound;
 	
